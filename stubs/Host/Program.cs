@@ -1,18 +1,50 @@
-// Stand-in for the game, BepInEx and the settings menu, and no more: loads the plug-in as
-// BepInEx does, then reads commands from standard input, one a line, in place of the game's
-// objects and the menu, and prints one answer each.
+// Stand-in for the game, BepInEx and the settings menu, and no more: sets the game's locale,
+// Unity's locale and the other installed plug-ins from its flags, loads the plug-in as BepInEx
+// does, then reads commands from standard input, one a line, in place of the game's objects and
+// the menu, and prints one answer each.
 using System;
 using System.Linq;
+using BepInEx;
 using BepInEx.Bootstrap;
 using BepInEx.Configuration;
+using UnityEngine.Localization;
+using UnityEngine.Localization.Settings;
 
 internal static class Program
 {
     private const string Usage =
         "Commands / 命令: enemy RAW | item RAW | vehicle cargo|racing | menu | set KEY = VALUE";
 
+    private const string Flags =
+        "Flags / 选项: --game-locale CODE | --unity-locale CODE | --plugin GUID=NAME";
+
     private static void Main(string[] args)
     {
+        for (int i = 0; i < args.Length; i += 2)
+        {
+            string value = i + 1 < args.Length ? args[i + 1] : null;
+            if (value != null && args[i] == "--game-locale")
+                LocalizationManager.instance = new LocalizationManager
+                {
+                    ActiveLocale = new ActiveGameLocale { LocaleReference = new Locale(value) }
+                };
+            else if (value != null && args[i] == "--unity-locale")
+                LocalizationSettings.SelectedLocale = new Locale(value);
+            else if (value != null && args[i] == "--plugin" && value.Contains('='))
+            {
+                string[] guidAndName = value.Split('=', 2);
+                Chainloader.PluginInfos[guidAndName[0]] = new PluginInfo
+                {
+                    Metadata = new BepInPlugin(guidAndName[0], guidAndName[1], "1.0.0")
+                };
+            }
+            else
+            {
+                Console.WriteLine(Flags);
+                return;
+            }
+        }
+
         var plugin = (Plugin)Chainloader.LoadPlugin(typeof(Plugin));
         string line;
         while ((line = Console.ReadLine()) != null)

@@ -1,19 +1,47 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using BepInEx;
 using BepInEx.Bootstrap;
 using BepInEx.Configuration;
 using CalviBex.I18N;
+using UnityEngine.Localization;
+using UnityEngine.Localization.Settings;
 using Xunit;
 
 public class PluginTests
 {
-    /// <summary>Loads Plugin as the loader does, in a new game folder with nothing else installed.</summary>
-    internal static Plugin LoadFresh()
+    public PluginTests() => ResetGame();
+
+    /// <summary>
+    /// No game or Unity locale, no plug-in installed, and LanguageDetector's reflection cache
+    /// empty, as before its first call.
+    /// </summary>
+    internal static void ResetGame()
+    {
+        LocalizationManager.instance = null;
+        LocalizationSettings.SelectedLocale = null;
+        Chainloader.PluginInfos.Clear();
+        foreach (var field in typeof(LanguageDetector).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+            if (!field.IsInitOnly && !field.IsLiteral)
+                field.SetValue(null, null);
+    }
+
+    internal static void SetGameLocale(string code)
+        => LocalizationManager.instance = new LocalizationManager
+        {
+            ActiveLocale = new ActiveGameLocale { LocaleReference = new Locale(code) }
+        };
+
+    internal static void Install(string guid, string name)
+        => Chainloader.PluginInfos[guid] = new PluginInfo { Metadata = new BepInPlugin(guid, name, "1.0.0") };
+
+    /// <summary>Loads Plugin as the loader does, in a new game folder.</summary>
+    private static Plugin LoadFresh()
     {
         var folder = Path.GetDirectoryName(I18NRegistryTests.TempConfigPath());
         Directory.CreateDirectory(folder);
         Directory.SetCurrentDirectory(folder);
-        Chainloader.PluginInfos.Clear();
         return Load();
     }
 
@@ -45,10 +73,16 @@ public class PluginTests
         Assert.Equal(new[] { "模组信息/语言", "名称/使用昵称", "模组信息/版本" }, plugin.Config.Entries.Select(Labels));
         Assert.Equal("红帽子侏儒", plugin.GetEnemyName("Enemy - Gnome(Clone)"));
 
-        Chainloader.PluginInfos.Clear();
         var restarted = Load();
         Assert.Equal("模组信息/语言", Labels(restarted.Config.Entries[0]));
         Assert.Equal("红帽子侏儒", restarted.GetEnemyName("Enemy - Gnome(Clone)"));
+    }
+
+    [Fact]
+    public void GameLocaleSetsTheLanguageOnTheFirstLoad()
+    {
+        SetGameLocale("zh-CN");
+        Assert.Equal("中文", LoadFresh().Config.Entries[0].GetSerializedValue());
     }
 
     [Fact]

@@ -123,7 +123,8 @@ namespace CalviBex.I18N
                 var localeRefField = activeLocale.GetType().GetField("LocaleReference");
                 var localeRef = localeRefField?.GetValue(activeLocale);
                 // Reuses the Identifier and Code properties cached from the Unity Localization
-                // Locale type, so before ResolveReflectionCache has run this always returns null.
+                // Locale type, so the cache is resolved first.
+                ResolveReflectionCache();
                 return ReadLocaleCode(localeRef);
             }
             catch { return null; }
@@ -137,8 +138,6 @@ namespace CalviBex.I18N
         {
             try
             {
-                // Resolved here rather than in TryReadGameActiveLocaleCode, so the first pass
-                // through the game-manager path runs with an empty cache.
                 ResolveReflectionCache();
                 if (_localizationSettingsType == null || _selectedLocaleProp == null) return null;
 
