@@ -85,6 +85,8 @@ internal static class EnemyNameLocalizer
     private static string NormalizeEnglishName(string rawName)
     {
         string normalized = NormalizeKey(rawName);
+        // A known name is kept whole, as in the Chinese lookups, so "Ceiling Eye" is not cut.
+        if (NameMap.ContainsKey(normalized)) return normalized;
         string simplified = SimplifyEnemyComponentName(normalized);
         if (!string.IsNullOrWhiteSpace(simplified)) return simplified;
         return normalized;

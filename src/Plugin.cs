@@ -25,9 +25,6 @@ public class Plugin : BaseUnityPlugin
             "Mod Info", "模组信息",
             "Version", "版本",
             Info.Metadata.Version, Info.Metadata.Version);
-        // BindLanguage labels its own row before the language is known, so everything is
-        // relabelled once the language is bound.
-        _i18n.RefreshNow();
     }
 
     private I18NRegistry.DisplayLanguage Language => _i18n.LanguageEntry.Value;

@@ -5,6 +5,7 @@ public class NameLocalizerTests
 {
     [Theory]
     [InlineData("Enemy - SlowMouth Visuals(Clone)", false, false, "Slow Mouth")]
+    [InlineData("Enemy - Ceiling Eye(Clone)", false, false, "Ceiling Eye")]
     [InlineData("Ceiling Eye", true, false, "邪恶大眼")]
     [InlineData("Enemy - Gnome(Clone)", true, false, "红帽子侏儒")]
     [InlineData("Enemy - Tick Controller(Clone)", true, false, "吸血虫")]

@@ -68,6 +68,8 @@ namespace CalviBex.I18N
                 sectionEN, "Language",
                 defVal,
                 new ConfigDescription(i18n.DescEN, null, i18n.Attrs));
+            // Its labels were applied before the stored language was read, so they are applied again.
+            ApplyI18N(i18n);
 
             // Relabels everything before notifying subscribers, so handlers already see the new
             // text.
