@@ -15,7 +15,7 @@ internal static class ItemNameLocalizer
     /// </summary>
     private static readonly Regex PrefixValueRegex = new Regex("^(Arctic|Manor|Museum|Wizard)\\s+(.+)$", RegexOptions.IgnoreCase | RegexOptions.Compiled);
     private static readonly Regex LeadingTypePrefixRegex = new Regex("^(enemy\\s+valuable|valuable\\s*object|valuable|item)\\s+", RegexOptions.IgnoreCase | RegexOptions.Compiled);
-    private static readonly Regex TrailingTypePrefixRegex = new Regex("\\s+(valuable\\s*object|valuable|item)$", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+    private static readonly Regex TrailingTypeSuffixRegex = new Regex("\\s+(valuable\\s*object|valuable|item)$", RegexOptions.IgnoreCase | RegexOptions.Compiled);
     private static readonly Regex SeparatorRegex = new Regex("[_\\-]+", RegexOptions.Compiled);
     /// <summary>
     /// With IgnoreCase set, the character class also accepts lowercase letters in the lookahead.
@@ -573,15 +573,10 @@ internal static class ItemNameLocalizer
         if (!TrySplitPrefixAndBody(value, out prefix, out body))
             return false;
 
-        string bodyTranslation;
-        if (TryGetBodyTranslation(body, out bodyTranslation))
-        {
-            translated = bodyTranslation;
+        if (TryGetBodyTranslation(body, out translated))
             return true;
-        }
 
-        string spacedBody = SplitWords(body);
-        translated = spacedBody;
+        translated = SplitWords(body);
         return true;
     }
 
@@ -641,7 +636,7 @@ internal static class ItemNameLocalizer
 
         string normalized = SplitWords(name);
         normalized = LeadingTypePrefixRegex.Replace(normalized, string.Empty);
-        normalized = TrailingTypePrefixRegex.Replace(normalized, string.Empty);
+        normalized = TrailingTypeSuffixRegex.Replace(normalized, string.Empty);
         normalized = WhitespaceRegex.Replace(normalized, " ");
         return normalized.Trim();
     }
