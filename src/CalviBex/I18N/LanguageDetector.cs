@@ -232,7 +232,7 @@ namespace CalviBex.I18N
         private static string[] ToFilteredArray(IEnumerable<string> source)
         {
             if (source == null) return null;
-            var list = new System.Collections.Generic.List<string>();
+            var list = new List<string>();
             foreach (var s in source)
                 if (!string.IsNullOrEmpty(s))
                     list.Add(s);
